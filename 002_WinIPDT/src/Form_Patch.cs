@@ -1,0 +1,178 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Net;
+using System.Security;
+using System.Windows.Forms;
+using System.Xml;
+
+namespace Win_IPDT
+{
+	public partial class Form_Patch : Form
+	{
+
+
+		public Form_Patch()
+		{
+			Color CustomColorDigitalBlue = System.Drawing.ColorTranslator.FromHtml(GlobalVars.DigitalBlueHex);
+			Color CustomColorDigitalBlueHover = System.Drawing.ColorTranslator.FromHtml(GlobalVars.DigitalBlueHoverHex);
+			Color CustomColorHeader1Blue = System.Drawing.ColorTranslator.FromHtml(GlobalVars.Header1BlueHex);
+			Color CustomColorHeader1Gray = System.Drawing.ColorTranslator.FromHtml(GlobalVars.Header1GrayHex);
+
+			if (GlobalVars.ShowPatch_Installer.ToUpper() == "NO") 
+			{
+				this.Hide();
+				var FormIPDT = new Form1();
+				FormIPDT.ShowDialog();
+
+			}
+
+			InitializeComponent();
+
+			button1.BackColor = CustomColorDigitalBlue;
+			button2.BackColor = CustomColorDigitalBlue;
+			button3.BackColor = CustomColorDigitalBlue;
+			button1.ForeColor = Color.White;
+			button2.ForeColor = Color.White;
+			button3.ForeColor = Color.White;
+			button3.Visible = false;
+			label1.Visible = false;
+			label2.Text = "IPDT patch version " + GlobalVars.IPDT_WebPatchVersion + " is available for download";
+			checkBox1.Checked = false;
+			progressBar1.Visible = false;
+
+		}
+
+
+
+
+		private void button1_Click(object sender, EventArgs e)
+		{
+			
+			this.Hide();
+			var FormIPDT = new Form1();
+			FormIPDT.ShowDialog();
+
+		}
+
+		private void button2_Click(object sender, EventArgs e)
+		{
+			progressBar1.Visible = true;
+
+			try
+			{
+				var dir = Directory.GetCurrentDirectory();
+				string exefilename = "ipdt_" + GlobalVars.IPDT_WebPatchVersion + "_x64.exe";
+
+				string strFilePath = dir + "\\" + exefilename;
+				WebClient wc = new WebClient();
+				wc.DownloadFileCompleted += new AsyncCompletedEventHandler(Completed);
+				wc.DownloadProgressChanged += new DownloadProgressChangedEventHandler(ProgressChanged);
+				wc.DownloadFileAsync(new Uri(GlobalVars.PatchPath + exefilename), strFilePath);
+			}
+			catch
+			{
+				progressBar1.Visible = false;
+				label1.Text = "No Update file found to download.";
+				label1.Visible = true;
+			}
+
+
+
+
+
+		}
+
+		private void button3_Click(object sender, EventArgs e)
+		{
+			GlobalVars.IPDT_LocalPatchVersion = GlobalVars.IPDT_WebPatchVersion;
+			this.Hide();
+			var FormIPDT = new Form1();
+			FormIPDT.ShowDialog();
+		}
+
+		private void ProgressChanged(object sender, DownloadProgressChangedEventArgs e)
+		{
+			//Update the Progresbar
+			progressBar1.Value = e.ProgressPercentage;
+		}
+
+		private void Completed(object sender, AsyncCompletedEventArgs e)
+		{
+			var dir = Directory.GetCurrentDirectory();
+			string exefilename = "ipdt_" + GlobalVars.IPDT_WebPatchVersion + "_x64.exe";
+			string strFilePath = dir + "\\" + exefilename;
+			if (File.Exists(strFilePath))
+			{
+				try
+				{
+					var proc = new Process
+					{
+						StartInfo = { RedirectStandardOutput = true, UseShellExecute = false, CreateNoWindow = true, Arguments = "", FileName = strFilePath }
+					};
+					proc.Start();
+					proc.WaitForExit();
+
+
+				}
+
+				catch { }
+
+			}
+			
+			label1.Visible = true;
+			button3.Visible = true;
+
+
+		}
+
+        private void checkBox1_CheckedChanged(object sender, EventArgs e)
+        {
+			if (checkBox1.Checked)
+			{
+				GlobalVars.ShowPatch_Installer = "NO";
+			}
+			else
+			{
+				GlobalVars.ShowPatch_Installer = "YES";
+			}
+
+			try
+			{
+
+
+				string dir = Directory.GetCurrentDirectory() + "\\" + "ipdtconfig.xml";
+				XmlDocument xdoc = new XmlDocument();
+				xdoc.XmlResolver = null;
+				xdoc.Load(dir);
+
+				XmlAttributeCollection NameInfo = xdoc.DocumentElement.Attributes;
+
+				for (int i = 0; i < NameInfo.Count; i++)
+				{
+					if (NameInfo[i].Name == "ShowPatch_Installer")
+					{
+						NameInfo[i].Value = GlobalVars.ShowPatch_Installer;
+					}
+				}
+
+				xdoc.Save(dir);
+			}
+			catch
+			{
+
+
+			}
+		}
+
+        private void Form_Patch_FormClosed(object sender, FormClosedEventArgs e)
+        {
+			try
+			{ Environment.Exit(0); }
+			catch { }
+			Environment.Exit(0);
+		}
+    }
+}
