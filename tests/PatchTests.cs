@@ -15,11 +15,12 @@ using Xunit;
 
 public class PatchTests
 {
-	static readonly string Served = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/patchserver/");
-	static readonly string WebVersion = File.ReadAllText(Served + "version.txt").Trim();
-	static readonly string PatchServer = Serve();
+	static readonly string Served = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/");
+	static readonly string WebVersion = File.ReadAllText(Served + "patchserver/version.txt").Trim();
+	static readonly string Server = Serve();
+	static readonly string PatchServer = Server + "patchserver/";
 
-	// Serves stubs/patchserver on 127.0.0.1, as the README's python3 -m http.server does.
+	// Serves stubs/ on 127.0.0.1, as the README's python3 -m http.server does with stubs/patchserver.
 	static string Serve()
 	{
 		var free = new TcpListener(IPAddress.Loopback, 0);
@@ -34,8 +35,16 @@ public class PatchTests
 			while (true)
 			{
 				HttpListenerContext context = listener.GetContext();
-				byte[] data = File.ReadAllBytes(Served + context.Request.Url.AbsolutePath.Substring(1));
-				context.Response.OutputStream.Write(data, 0, data.Length);
+				string file = Served + context.Request.Url.AbsolutePath.Substring(1);
+				if (File.Exists(file))
+				{
+					byte[] data = File.ReadAllBytes(file);
+					context.Response.OutputStream.Write(data, 0, data.Length);
+				}
+				else
+				{
+					context.Response.StatusCode = 404;
+				}
 				context.Response.Close();
 			}
 		}) { IsBackground = true }.Start();
@@ -113,6 +122,25 @@ public class PatchTests
 		Assert.True(form.Controls["label1"].Visible);
 		Assert.Equal("Download Completed !", form.Controls["label1"].Text);
 		Assert.Equal("IPDT " + WebVersion, MainWindowOpenedBy(((Button)form.Controls["button3"]).PerformClick).Text);
+	}
+
+	[Fact]
+	public void DownloadRunsNoPatchThatFailedOrIsUnsigned()
+	{
+		// The stand-in installer's build output in stubs/installer/bin is the unsigned one.
+		foreach (string patchPath in new[] { Server + "missing/", Server + "installer/bin/Debug/net48/" })
+		{
+			Form form = Shown(Start("1.0", PatchServer));
+			GlobalVars.PatchPath = patchPath;
+			((Button)form.Controls["button2"]).PerformClick();
+			for (var watch = Stopwatch.StartNew(); !form.Controls["label1"].Visible && watch.Elapsed.TotalSeconds < 30;)
+			{
+				Application.DoEvents();
+			}
+			Assert.Equal("No valid Update file found to download.", form.Controls["label1"].Text);
+			Assert.False(form.Controls["button3"].Visible);
+			Assert.False(File.Exists("ipdt_installed.txt"));
+		}
 	}
 
 	[Fact]

@@ -7,6 +7,7 @@ using System.Net;
 using System.Security;
 using System.Windows.Forms;
 using System.Xml;
+using Parallel_Module;
 
 namespace Win_IPDT
 {
@@ -101,9 +102,17 @@ namespace Win_IPDT
 
 		private void Completed(object sender, AsyncCompletedEventArgs e)
 		{
+			((WebClient)sender).Dispose();
 			var dir = Directory.GetCurrentDirectory();
 			string exefilename = "ipdt_" + GlobalVars.IPDT_WebPatchVersion + "_x64.exe";
 			string strFilePath = dir + "\\" + exefilename;
+			if (e.Error != null || e.Cancelled || !ValidateInput.ValidateDigCert(strFilePath))
+			{
+				progressBar1.Visible = false;
+				label1.Text = "No valid Update file found to download.";
+				label1.Visible = true;
+				return;
+			}
 			if (File.Exists(strFilePath))
 			{
 				try
@@ -113,15 +122,23 @@ namespace Win_IPDT
 						StartInfo = { RedirectStandardOutput = true, UseShellExecute = false, CreateNoWindow = true, Arguments = "", FileName = strFilePath }
 					};
 					proc.Start();
+					proc.StandardOutput.ReadToEnd();
 					proc.WaitForExit();
+					proc.Dispose();
 
 
 				}
 
-				catch { }
+				catch
+				{
+					label1.Text = "Update file could not be run.";
+					label1.Visible = true;
+					return;
+				}
 
 			}
 			
+			label1.Text = "Download Completed !";
 			label1.Visible = true;
 			button3.Visible = true;
 
