@@ -25,8 +25,7 @@ namespace Win_IPDT
 			if (GlobalVars.ShowPatch_Installer.ToUpper() == "NO") 
 			{
 				this.Hide();
-				var FormIPDT = new Form1();
-				FormIPDT.ShowDialog();
+				new Form1().ShowDialog();
 
 			}
 
@@ -53,8 +52,7 @@ namespace Win_IPDT
 		{
 			
 			this.Hide();
-			var FormIPDT = new Form1();
-			FormIPDT.ShowDialog();
+			new Form1().ShowDialog();
 
 		}
 
@@ -90,8 +88,7 @@ namespace Win_IPDT
 		{
 			GlobalVars.IPDT_LocalPatchVersion = GlobalVars.IPDT_WebPatchVersion;
 			this.Hide();
-			var FormIPDT = new Form1();
-			FormIPDT.ShowDialog();
+			new Form1().ShowDialog();
 		}
 
 		private void ProgressChanged(object sender, DownloadProgressChangedEventArgs e)
@@ -160,22 +157,22 @@ namespace Win_IPDT
 			{
 
 
-				string dir = Directory.GetCurrentDirectory() + "\\" + "ipdtconfig.xml";
+				string configFile = Directory.GetCurrentDirectory() + "\\" + "ipdtconfig.xml";
 				XmlDocument xdoc = new XmlDocument();
 				xdoc.XmlResolver = null;
-				xdoc.Load(dir);
+				xdoc.Load(configFile);
 
-				XmlAttributeCollection NameInfo = xdoc.DocumentElement.Attributes;
+				XmlAttributeCollection rootAttributes = xdoc.DocumentElement.Attributes;
 
-				for (int i = 0; i < NameInfo.Count; i++)
+				for (int i = 0; i < rootAttributes.Count; i++)
 				{
-					if (NameInfo[i].Name == "ShowPatch_Installer")
+					if (rootAttributes[i].Name == "ShowPatch_Installer")
 					{
-						NameInfo[i].Value = GlobalVars.ShowPatch_Installer;
+						rootAttributes[i].Value = GlobalVars.ShowPatch_Installer;
 					}
 				}
 
-				xdoc.Save(dir);
+				xdoc.Save(configFile);
 			}
 			catch
 			{
