@@ -46,8 +46,7 @@ namespace Parallel_Module
             {
                 if (File.Exists(sFile))
                 {
-                    var item = AssemblyName.GetAssemblyName(sFile).GetPublicKeyToken();
-                    var token = BitConverter.ToString(item);
+                    var token = BitConverter.ToString(AssemblyName.GetAssemblyName(sFile).GetPublicKeyToken());
                     if (!string.IsNullOrEmpty(token))
                     {
                         return true;
@@ -81,7 +80,7 @@ namespace Parallel_Module
                 isSymLink = (SymLinkfile.Attributes.HasFlag(FileAttributes.ReparsePoint));
             }
 
-            catch (Exception ex)
+            catch (Exception)
             {
                 MessageBox.Show("File " + sFile + " Attributes could not be read..!!..");
             }
